@@ -14,6 +14,7 @@ public class Timer : MonoBehaviour
 	void Start ()
     {
         LifeCanvas = GameObject.FindGameObjectWithTag("LifeUI");
+        DoTimeCount(LifeCanvas.GetComponent<DataCache>().ResTime);//从缓存的时间开始计时
 	}
 	
   
