@@ -16,11 +16,12 @@ public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-    public static float Distance(Vector3 a, Vector3 b) { Vector3 d = a + b * -1; return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); }
+    public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
+    public static float Distance(Vector3 a, Vector3 b) { Vector3 d = a - b; return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); }
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
     {
         float distance = Distance(current, target);
-        return distance <= maxDistanceDelta ? target : current + (target + current * -1) * (maxDistanceDelta / distance);
+        return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
     }
     public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 }
