@@ -8,7 +8,6 @@ public static class Program
 {
     public const float FrameTime = 1 / 32f;
 
-    //清空上个场景，摆放本场景，播放第一帧
     public static void LoadScene()
     {
         PlayerLoop.Clear();
@@ -43,7 +42,7 @@ public static class Program
             PlayerLoop.Frame(FrameTime, mouseDown, touches);
     }
 
-    public static Touch Finger(TouchPhase phase, float x, float y) => new Touch(phase, new Vector2(x, y));
+    public static Touch Finger(TouchPhase phase, float x, float y) => new(phase, new(x, y));
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
@@ -68,7 +67,6 @@ public static class Program
         Play(0.4f, false, Finger(Moved, 101, 201));
         Play(FrameTime, false, Finger(Ended, 101, 201));
         Console.WriteLine("Dragged by (100, 200): camera at " + camera.position);
-        Play(0.4f);
         Play(FrameTime, false, Finger(Moved, 100, 0), Finger(Moved, 200, 0));
         Play(FrameTime, false, Finger(Moved, 50, 0), Finger(Moved, 250, 0));
         Console.WriteLine("Pinch: field of view " + Find<Camera>("Main Camera").fieldOfView);

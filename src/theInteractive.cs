@@ -109,7 +109,7 @@ public class theInteractive : MonoBehaviour
 
         // for PC
 
-        if (Input.GetMouseButtonDown(0))
+        if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
         {
             GameObject.FindGameObjectWithTag("Player").GetComponent<rabbit>().isClick = true;
         }
@@ -120,7 +120,7 @@ public class theInteractive : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
 
-        if (Input.GetTouch(0).phase == TouchPhase.Moved)
+        if (TouchStayTime >= 1 && Input.GetTouch(0).phase == TouchPhase.Moved)//长按松开后不再移动
         {
             //单独指移动
             if (OldPosition == new Vector2(0, 0))

@@ -4,7 +4,6 @@ using Xunit;
 using static Program;
 using static UnityEngine.TouchPhase;
 
-// One class: the stand-in's state is static.
 public class GameTests
 {
     public GameTests() => LoadScene();
@@ -61,12 +60,14 @@ public class GameTests
     {
         Transform camera = Find<Transform>("Main Camera");
         Vector3 start = new(36.42f, 30.97f, 312.95f);
-        Play(1.1f, false, Finger(Stationary, 1, 1));
+        Play(1.1f, true, Finger(Stationary, 1, 1));
         Assert.InRange(Vector3.Distance(start, camera.position), 0.0001f, 0.87f);
         Play(0.9f, false, Finger(Moved, 1, 1));
         Assert.Equal(start, camera.position);
         Play(0.4f, false, Finger(Moved, 101, 201));
         Play(FrameTime, false, Finger(Ended, 101, 201));
+        Play(FrameTime, false, Finger(Moved, 1, 1));
+        Play(0.3f, false, Finger(Moved, 51, 1));
         Assert.Equal(new Vector3(38.42f, 30.97f, 315), camera.position);
         Assert.False(Find<rabbit>("Rabbit").isClick);
     }
