@@ -6,7 +6,7 @@ public class Timer : MonoBehaviour
     public bool StopTiming;//停止计时标记
 
     public int AllTime;//计时的总时间
-    private int Munite;//时长的分
+    private int Minute;//时长的分
     private int Second;//时长的秒
     private string TimeStr;
     private GameObject LifeCanvas;
@@ -19,7 +19,7 @@ public class Timer : MonoBehaviour
 	
   
     //计时
-    IEnumerator Timming()
+    IEnumerator Timing()
     {
         Debug.Log("AllTime:"+AllTime);
         //循环倒计时，直到停止计时
@@ -29,14 +29,14 @@ public class Timer : MonoBehaviour
 
             AllTime = AllTime - 1;//进行时间递减
             LifeCanvas.GetComponent<DataCache>().ResTime = AllTime;//同步退出时的缓存数据
-            Munite = AllTime / 60;
-            Second = AllTime - Munite * 60;
+            Minute = AllTime / 60;
+            Second = AllTime - Minute * 60;
             //秒数小于10时补零
             if (Second >= 10)
-                TimeStr = Munite.ToString() + ":" + Second;//获取总时长字符串
+                TimeStr = Minute.ToString() + ":" + Second;//获取总时长字符串
             else
-                TimeStr = Munite.ToString() + ":0" + Second;//获取总时长字符串
-            transform.transform.GetComponent<Text>().text = TimeStr;//显示计时大小
+                TimeStr = Minute.ToString() + ":0" + Second;//获取总时长字符串
+            GetComponent<Text>().text = TimeStr;//显示计时大小
             if (AllTime <= 0)//倒计时完毕
             {
                 if (!LifeCanvas.transform.GetChild(4).GetComponent<Image>().enabled)
@@ -58,6 +58,6 @@ public class Timer : MonoBehaviour
     public void DoTimeCount(int ResTime = 300)//传入的是缓存的时间
     {
         AllTime = ResTime;
-        StartCoroutine(Timming());
+        StartCoroutine(Timing());
     }
 }
