@@ -5,7 +5,7 @@ public class TimeMouse : MonoBehaviour
 
     private GameManager GM;
 
-    private Vector3 P = new Vector3(24.96f, -10f, 300);
+    private Vector3 Destination = new Vector3(24.96f, -10f, 300);
     public float MoveTime;
     private float MoveSpeed;//老鼠移动速度
 
@@ -19,7 +19,7 @@ public class TimeMouse : MonoBehaviour
     void Update()
     {
         if (!GM.IsGameSuccess)//游戏未胜利时继续移动
-            transform.position = Vector3.MoveTowards(transform.position, P, MoveSpeed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, Destination, MoveSpeed * Time.deltaTime);
     }
 
     //到达目的
