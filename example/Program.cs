@@ -13,14 +13,14 @@ public static class Program
         PlayerLoop.Clear();
         new GameObject("GameManager").AddComponent<GameManager>();
         new GameObject("Rabbit") { tag = "Player" }.AddComponent<rabbit>();
-        GameObject LifeCanvas = new("LifeCanvas") { tag = "LifeUI" };
-        DataCache cache = LifeCanvas.AddComponent<DataCache>();
+        GameObject lifeCanvas = new("LifeCanvas") { tag = "LifeUI" };
+        DataCache cache = lifeCanvas.AddComponent<DataCache>();
         cache.ResTime = 3;
         cache.LifeNum = 3;
         for (int i = 0; i < 5; i++)
         {
             GameObject heart = new("Heart" + i);
-            heart.transform.SetParent(LifeCanvas.transform);
+            heart.transform.SetParent(lifeCanvas.transform);
             heart.AddComponent<Image>().enabled = i < cache.LifeNum;
         }
         GameObject timer = new("Timer");

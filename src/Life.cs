@@ -6,10 +6,10 @@ public static class Life
     //显示第一颗隐藏的心
     public static void AddLife()
     {
-        Transform LifeCanvas = GameObject.FindGameObjectWithTag("LifeUI").transform;
+        Transform lifeCanvas = GameObject.FindGameObjectWithTag("LifeUI").transform;
         for (int i = 0; i < 5; i++)
         {
-            Image heart = LifeCanvas.GetChild(i).GetComponent<Image>();
+            Image heart = lifeCanvas.GetChild(i).GetComponent<Image>();
             if (!heart.enabled)
             {
                 heart.enabled = true;
